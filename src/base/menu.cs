@@ -15,6 +15,59 @@ namespace winChip
         private static string PathRom = "";
         private static string rom = "";
         private static byte emu = 0;
+        private ComboBox emuList = new ComboBox();
+        private ListBox romList = new ListBox();
+        private MenuItem audio;
+        private byte emuId { get { return (byte)emuList.SelectedIndex; } }
+        private string romFolder { get { return Path.Combine("roms", emuNameLoad(emuId)); } }
+
+        //*************** fenetre principale : choix de l'emulateur et liste de ses roms
+        public menu()
+        {
+            Text = "winChip";
+            audio = new MenuItem("Audio", (s, ev) => _configSound("", emuId));
+            Menu = new MainMenu(new MenuItem[] { new MenuItem("Configuration", new MenuItem[] {
+                new MenuItem("Configuration", (s, ev) => _windowConfig("", emuId)),
+                new MenuItem("Graphique", (s, ev) => _configGraphic("", emuId)),
+                audio,
+                new MenuItem("Commande", (s, ev) => _controlPad("", emuId)) }) });
+            emuList.DropDownStyle = ComboBoxStyle.DropDownList;
+            emuList.Dock = DockStyle.Top;
+            romList.Dock = DockStyle.Fill;
+            for (byte i = 0; i < 4; i++) emuList.Items.Add(emuNameLoad(i));
+            emuList.SelectedIndexChanged += new EventHandler(emuChoice);
+            romList.MouseUp += new MouseEventHandler(romClic);
+            romList.DoubleClick += new EventHandler(romDoubleClic);
+            Controls.Add(romList);
+            Controls.Add(emuList);
+            emuList.SelectedIndex = 0;
+        }
+
+        //*** liste les roms de l'emulateur choisi
+        void emuChoice(object sender, EventArgs e)
+        {
+            romList.Items.Clear();
+            if (Directory.Exists(romFolder))
+                foreach (string file in Directory.GetFiles(romFolder))
+                    romList.Items.Add(Path.GetFileName(file));
+            audio.Enabled = emuId != 3;
+        }
+
+        //*** clic droit : menu contextuel de la rom
+        void romClic(object sender, MouseEventArgs e)
+        {
+            int index = romList.IndexFromPoint(e.Location);
+            if (e.Button != MouseButtons.Right || index < 0) return;
+            romList.SelectedIndex = index;
+            new ContextMenu(contextMenu(romFolder, romList.Items[index].ToString(), emuId)).Show(romList, e.Location);
+        }
+
+        //*** double clic : lance la rom
+        void romDoubleClic(object sender, EventArgs e)
+        {
+            if (romList.SelectedItem != null)
+                exeRom(Path.GetFullPath(Path.Combine(romFolder, romList.SelectedItem.ToString())), emuId);
+        }
 
         //*************** Retourne le nom d'un emuateur en string
         public static string emuNameLoad(byte emu)

@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Windows.Forms;
 
 using readWriteCfg;
 
@@ -31,7 +30,7 @@ namespace winChip
                     }
                 }
             }
-            cfgEmu = readWriteCfg.cfg.read(pathCfgEmu);
+            cfgEmu = cfg.read(pathCfgEmu);
         }
 
         public static void save()

@@ -1,10 +1,8 @@
 using readWriteCfg;
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
-using winChip;
 
 namespace winChip
 {
@@ -200,7 +198,7 @@ namespace winChip
                 proStartinfo.FileName = pathExe;
                 proStartinfo.Arguments = rom;
                 proStartinfo.Arguments += " " + emuName;            
-                System.Diagnostics.Process.Start(proStartinfo);
+                Process.Start(proStartinfo);
             }
             catch (Exception) { }
         }

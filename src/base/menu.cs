@@ -89,8 +89,8 @@ namespace winChip
         }
         public static void _windowConfig(string r,byte e)
         {
-            config cfg = new config(r, e);
-            cfg.ShowDialog();
+            config wConfig = new config(r, e);
+            wConfig.ShowDialog();
         }
 
        
@@ -162,7 +162,7 @@ namespace winChip
         }
 
         //***lecture hexadecimal
-        static void menuItemContextClic(object sender, EventArgs e)
+        static void readHex(object sender, EventArgs e)
         {
             exeRom("", emu);
         }
@@ -238,7 +238,7 @@ namespace winChip
             menuitem[1].MenuItems.AddRange(menuitemSave);
 
             //***fonction clic item
-            menuitem[2].Click += new EventHandler(menuItemContextClic);
+            menuitem[2].Click += new EventHandler(readHex);
             menuitemConfig[0].Click += new EventHandler(configDefault);
             menuitemConfig[1].Click += new EventHandler(enableConfig);
             menuitemConfig[2].Click += new EventHandler(desableConfig);

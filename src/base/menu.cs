@@ -179,7 +179,7 @@ namespace winChip
                 files.cfgEmu = cfg.read("cfgs\\" + EmuName + "Roms\\" + "_" + rom + ".cfg");
             }
             files.init(rom, emu);
-            files.cfgEmu["save"] = (byte)(num - 1);
+            files.cfgEmu["save"] = num - 1;
             files.save();
             files.restore();
         }
@@ -187,8 +187,7 @@ namespace winChip
         //***execute la roms
         public static void exeRom(string pathRom, byte emuId)
         {
-            string nameExe = (pathRom!="")?"(SuperMega)Chip8":"readChip8Roms";
-            string pathExe = (pathRom != "" ) ? @"emulators\" + nameExe + @".exe" : @"tools\readChip8Roms.exe";
+            string pathExe = (pathRom != "" ) ? @"emulators\(SuperMega)Chip8.exe" : @"tools\readChip8Roms.exe";
             if(pathRom!="") rom = "\"" + pathRom + "\"";
             else rom = "\"" + PathRom + "\\" + rom + "\"";
             string emuName = emuNameLoad(emuId);
@@ -214,7 +213,7 @@ namespace winChip
             EmuName = emuNameLoad(emuId);
             
             MenuItem[] menuitem = { new MenuItem("Configuration individuelle"), new MenuItem("Sauvegardes"), new MenuItem("Lecture hexadecimal")};
-            MenuItem[] menuitemConfig = { new MenuItem("Par défaut"), new MenuItem("Activer"), new MenuItem("Desactiver"), new MenuItem("-"), new MenuItem("Configuration"), new MenuItem("Graphique"), new MenuItem("Audio"), new MenuItem("Commande") }; ;
+            MenuItem[] menuitemConfig = { new MenuItem("Par défaut"), new MenuItem("Activer"), new MenuItem("Desactiver"), new MenuItem("-"), new MenuItem("Configuration"), new MenuItem("Graphique"), new MenuItem("Audio"), new MenuItem("Commande") };
             MenuItem[] menuitemSave = { new MenuItem("1"), new MenuItem("2"), new MenuItem("3"), new MenuItem("4"), new MenuItem("5"), new MenuItem("6"), new MenuItem("7"), new MenuItem("8"), new MenuItem("9"), new MenuItem("10") };
 
             switch(configType){
@@ -247,7 +246,7 @@ namespace winChip
             menuitemConfig[6].Click += new EventHandler(configSound);
             menuitemConfig[7].Click += new EventHandler(controlPad);
 
-            for (byte i = 0; i < 10; i++)
+            for (byte i = 0; i < menuitemSave.Length; i++)
                 menuitemSave[i].Click += new EventHandler(slotSave);
 
             //***affiche le slot selectionné
